@@ -19,7 +19,8 @@ namespace Welvinex.DMS.VirtualPrinterClient.QueueInstaller
             // TryParse ignores case, so "Install" or "UNINSTALL" are accepted; any other argument
             // count or an unknown word prints usage and exits with -1.
             if (args.Length != 1 ||
-                !Enum.TryParse(args[0], true, out mode))
+                !Enum.TryParse(args[0], true, out mode) ||
+                !Enum.IsDefined(mode))
             {
                 Console.WriteLine("Usage: QueueInstaller.exe install|uninstall");
                 Environment.Exit(-1);
@@ -35,8 +36,6 @@ namespace Welvinex.DMS.VirtualPrinterClient.QueueInstaller
                     UninstallQueues();
                     break;
 
-                // Unreachable for parsed names, but Enum.TryParse also accepts numeric strings
-                // such as "5", which land here.
                 default:
                     throw new NotSupportedException();
             }

@@ -45,7 +45,7 @@ namespace Welvinex.DMS.VirtualPrinterClient.QueueInstaller.Tests
         [Fact]
         public void BadArgumentsPrintUsage()
         {
-            foreach (var args in new[] { new string[0], new[] { "repair" } })
+            foreach (var args in new[] { new string[0], new[] { "repair" }, new[] { "5" } })
             {
                 Assert.Equal((255, "Usage: QueueInstaller.exe install|uninstall\n"), Run(args));
             }
